@@ -60,10 +60,10 @@ public class Battery : MonoBehaviour {
         }
         else if (other.tag == "Invader")
         {
-            // Life receives the count before it is decremented, so the hit at lifect 1 is the one
+            // The count is decremented before Life receives it, so the hit at lifect 1 is the one
             // that ends the game; LifeDM checks for 0.
-            life.LifeDM(lifect);
             lifect--;
+            life.LifeDM(lifect);
             // Started by name so the blinking and layer swap run as a separate coroutine per hit.
             StartCoroutine("Muteki");
         }

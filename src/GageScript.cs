@@ -15,6 +15,7 @@ public class GageScript : MonoBehaviour {
 	void Start ()
     {
         _slider = GameObject.Find("Slider").GetComponent<Slider>();
+        bgscprit = FindObjectOfType<GageBKDestroy>();
 	}
 	
 	// Update is called once per frame
@@ -36,8 +37,10 @@ public class GageScript : MonoBehaviour {
         /*ボスのHPが0になると2秒後ゲージを削除する*/
         if (life == 0)
         {
-            // Removes the gauge object itself 2 seconds after the boss reaches 0 HP.
+            // Removes the gauge object 2 seconds after the boss reaches 0 HP, and its background
+            // timey seconds after.
             Destroy(gameObject,2.0f);
+            bgscprit.GameobjectDestroy();
         }
     }
 

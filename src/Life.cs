@@ -26,8 +26,8 @@ public class Life : MonoBehaviour {
                 break;
             }
         }
-        // The caller passes its count before decrementing, so the game ends on the hit made at 1;
-        // that value is 0 only if hits continue after that.
+        // The caller passes its count after decrementing, so the hit made at 1 passes 0 and ends
+        // the game.
         if(lifect == 0)
         {
             Application.LoadLevel("GameOver");

@@ -120,7 +120,7 @@ public class JobTests
     }
 
     [Fact]
-    public void AShotCostsALifeAndTheBlinkingBatteryCannotBeHit()
+    public void AShotCostsALifeTheBlinkingBatteryCannotBeHitAndTheLastLifeEndsTheGame()
     {
         Open("Mainscene");
         Hit(InvaderShot, Find("Battery"));
@@ -132,6 +132,15 @@ public class JobTests
         Assert.Equal(LayerMask.NameToLayer("player"), Find("Battery").layer);
         Hit(InvaderShot, Find("Battery"));
         Assert.Equal(3, All("LifeIcon(Clone)").Count);
+        for (int i = 0; i < 2; i++)
+        {
+            Engine.Run(1.1f);
+            Hit(InvaderShot, Find("Battery"));
+        }
+        Assert.Single(All("LifeIcon(Clone)"));
+        Engine.Run(1.1f);
+        Hit(InvaderShot, Find("Battery"));
+        Assert.Equal("GameOver", Engine.Scene);
     }
 
     [Fact]
@@ -247,6 +256,7 @@ public class JobTests
         Assert.Empty(All("Invader(Clone)"));
         Engine.Run(2.1f);
         Assert.Null(Find("HP_Gage"));
+        Assert.Null(Find("HP_Gage_Background"));
         Engine.Run(1);
         Assert.NotNull(Find("ClearText(Clone)"));
         Assert.True(Scenes.Press("Clear_Button"));

@@ -118,7 +118,7 @@ namespace UnityEngine
         internal override bool gone => destroyed || gameObject.destroyed;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.components.OfType<T>().ToArray();
         public T[] GetComponentsInChildren<T>() =>

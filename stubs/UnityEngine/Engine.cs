@@ -147,13 +147,18 @@ namespace UnityEngine
                 && Math.Abs(d.z) * 2 < a.size.z + b.size.z;
         }
 
-        // Calls a message, private or public, as the engine does; what it throws goes to the log.
+        // A script's method by name, private or public, or null.
+        internal static MethodInfo Method(Type type, string name)
+        {
+            if (!methods.TryGetValue((type, name), out var method))
+                methods[(type, name)] = method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return method;
+        }
+
+        // Calls a message as the engine does; what it throws goes to the log.
         static void Send(Component component, string message, params object[] args)
         {
-            var key = (component.GetType(), message);
-            if (!methods.TryGetValue(key, out var method))
-                methods[key] = method = key.Item1.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            try { method?.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null); }
+            try { Method(component.GetType(), message)?.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null); }
             catch (Exception e) { Console.Error.WriteLine(e); }
         }
     }

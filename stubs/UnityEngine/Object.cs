@@ -128,8 +128,8 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)GetType()
-            .GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+        public Coroutine StartCoroutine(string methodName) =>
+            StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
     }
 
     public class Coroutine

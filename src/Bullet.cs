@@ -19,15 +19,15 @@ public class Bullet : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        float SPEED = 0.2f;
+        float SPEED = 12f * Time.deltaTime;
         if(enemy != null)
         {
             float x1 = enemy.transform.position.x;
             float y1 = enemy.transform.position.y;
             float x2 = transform.position.x;
             float y2 = transform.position.y;
-            // The direction is normalised by the distance, so the bullet moves 0.2 units per frame
-            // toward the target, independent of frame time.
+            // The direction is normalised by the distance, so the bullet moves 12 units a second
+            // toward the target, in scaled game time.
             float dist = Mathf.Pow(Mathf.Pow(x2 - x1, 2) + Mathf.Pow(y2 - y1, 2), 0.5f);
             // If the bullet sits exactly on the target, dist is zero and the division gives
             // non-finite values.

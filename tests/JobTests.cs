@@ -269,9 +269,11 @@ public class JobTests
         Open("Mainscene");
         Assert.Null(Find("Pause_kaijo_Button"));
         Scenes.Press("Pause_Button");
+        var shot = Object.Instantiate(Battery.Kinokotrans, Find("Battery").transform.position, Quaternion.identity);
         float time = Time.time;
         Engine.Run(5);
         Assert.Equal(time, Time.time);
+        Assert.Equal(-12f, shot.position.y);
         Assert.Empty(All("Invader(Clone)"));
         Assert.True(Scenes.Press("Pause_kaijo_Button"));
         Assert.Null(Find("Pause_kaijo_Button"));

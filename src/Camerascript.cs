@@ -57,9 +57,7 @@ public class Camerascript : MonoBehaviour {
         score += lifect * 300;
         if (PlayerPrefs.GetInt("HighScore") <= score)
         {
-            // HighScore takes ScoreSum, which was saved last frame and so does not yet include the
-            // life bonus just added.
-            PlayerPrefs.SetInt("HighScore", PlayerPrefs.GetInt("ScoreSum"));
+            PlayerPrefs.SetInt("HighScore", score);
         }
        
     }

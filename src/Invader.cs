@@ -115,7 +115,7 @@ public class Invader : MonoBehaviour {
     {
         // Any trigger contact costs a life, so three hits by default are needed.
         life--;
-        if(life < 1)
+        if(life == 0)
         {
            //invader死んだら
            gamecontrol.DestroyInvader();

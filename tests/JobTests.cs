@@ -109,6 +109,7 @@ public class JobTests
         Assert.Equal(Color.yellow, Tint());
         Hit(Battery.missile, invader);
         Assert.Equal(Color.red, Tint());
+        Object.Instantiate(Battery.missile, invader.transform.position, Quaternion.identity);
         Hit(Battery.missile, invader);
         Assert.True(invader == null);
         Assert.Equal(100, Score);

@@ -20,7 +20,7 @@ public class BossMoved : MonoBehaviour
 
 
     public int life = 25;  // ボスHP
-    int i = 1;
+    int direction = 1;
 
     public Transform EndEffect;
 
@@ -108,14 +108,14 @@ public class BossMoved : MonoBehaviour
             // exactly on minX or maxX.
             if (pos.x == maxX || pos.x == minX)
             {
-                i *= -1;
+                direction *= -1;
             }
 
-            if (i == 1)
+            if (direction == 1)
             {
                 mvx += mvX * Time.deltaTime;
             }
-            else if (i == -1)
+            else if (direction == -1)
             {
                 mvx -= mvX * Time.deltaTime;
             }

@@ -9,7 +9,7 @@ public class Invader : MonoBehaviour {
 
     //複数回当たったら消えるため
     public int life = 3;
-    int i = 1;//ここでは右に動くか左に動くかを判定
+    int direction = 1;//ここでは右に動くか左に動くかを判定
 
     public float rateX = 11;//左右ｘ軸移動
     public float minX = -11;//最小値
@@ -82,10 +82,10 @@ public class Invader : MonoBehaviour {
         //現在の位置
         var pos = transform.localPosition;
         //もし自身のｘ座標が11（maxX）（自身が右にいる＆右に進むことを想定して）ならば進む方向を反転させて一気に下(mvY)に進む
-        if ((pos.x == maxX && i == 1) || (pos.x == minX && i == -1))
+        if ((pos.x == maxX && direction == 1) || (pos.x == minX && direction == -1))
         {
             //進行方向反転
-            i *= -1;
+            direction *= -1;
             // Each edge reached drops the invader by mvY, 3 units, clamped to minY -15.
             pos.y = Mathf.Clamp(pos.y - this.mvY, minY, maxY);
             transform.localPosition = pos;
@@ -96,11 +96,11 @@ public class Invader : MonoBehaviour {
             }
         }
 
-        if (i == 1)
+        if (direction == 1)
         {
             _mvx = _mvx + mvX * Time.deltaTime;
         }
-        else if (i == -1)
+        else if (direction == -1)
         {
             _mvx = _mvx - mvX * Time.deltaTime;
         }

@@ -30,7 +30,6 @@ public class Battery : MonoBehaviour {
 
         life = GameObject.Find("Life").GetComponent<Life>();
         renderer = GetComponent<MeshRenderer>();
-        var collider = GetComponent<Collider>();
     }
     void Update()
     {
@@ -205,13 +204,12 @@ public class Battery : MonoBehaviour {
     {
         if (this.bombs > 0)
         {
-            Transform trans = Bombstrans;
             Vector3 pos = transform.localPosition;
             Quaternion rotation = Quaternion.Euler(270, 0, 0);
             // This also sets the rotation on the prefab asset itself, not only on the new
             // instance.
             Bombstrans.rotation = rotation;
-            Instantiate(trans, pos, rotation);
+            Instantiate(Bombstrans, pos, rotation);
             bombs--;
         }
         if (this.bombs == 0)

@@ -51,7 +51,7 @@ public class Camerascript : MonoBehaviour {
     }
 
     //クリアしたときのライフ:１つ３００
-    public void Add_Creal_Score(int lifect)
+    public void Add_Clear_Score(int lifect)
     {
         // Each remaining life is worth 300 at clear; for example 3 lives add 900.
         score += lifect * 300;

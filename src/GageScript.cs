@@ -11,11 +11,11 @@ public class GageScript : MonoBehaviour {
 
     BossMoved bossmoved;
 
-    GageBKDestroy bgscprit;
+    GageBKDestroy bgscript;
 	void Start ()
     {
         _slider = GameObject.Find("Slider").GetComponent<Slider>();
-        bgscprit = FindObjectOfType<GageBKDestroy>();
+        bgscript = FindObjectOfType<GageBKDestroy>();
 	}
 	
 	// Update is called once per frame
@@ -40,7 +40,7 @@ public class GageScript : MonoBehaviour {
             // Removes the gauge object 2 seconds after the boss reaches 0 HP, and its background
             // timey seconds after.
             Destroy(gameObject,2.0f);
-            bgscprit.GameobjectDestroy();
+            bgscript.GameobjectDestroy();
         }
     }
 

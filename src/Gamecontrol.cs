@@ -148,7 +148,7 @@ public class Gamecontrol : MonoBehaviour {
         var pos1 = new Vector3(-4, 0, 0);
         Instantiate(cleartxt.gameObject, pos1, Quaternion.identity);
         clear_button.SetActive(true);
-        camerascript.Add_Creal_Score(battery_script.get_lifect());
+        camerascript.Add_Clear_Score(battery_script.get_lifect());
     }
 
     public void Pause_Button()

@@ -9,7 +9,7 @@ public class Barryer_Tenmetu : MonoBehaviour {
     // Use this for initialization
     void Start () {
         _renderer = gameObject.GetComponent<Renderer>();
-        StartCoroutine(ColorChange());
+        StartCoroutine(WaitBlink());
 
     }
     void Update()
@@ -29,7 +29,7 @@ public class Barryer_Tenmetu : MonoBehaviour {
             }
         }
     }
-    IEnumerator ColorChange()
+    IEnumerator WaitBlink()
     {
         yield return new WaitForSeconds(8);
         count=1;

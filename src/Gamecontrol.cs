@@ -33,9 +33,9 @@ public class Gamecontrol : MonoBehaviour {
             hp_gage.SetActive(false);
         }
         var pos = new Vector3(-2,0,0);
-        // The start text shows, then WaitSomething spawns invaders two seconds later.
+        // The start text shows, then WaitStart spawns invaders two seconds later.
         Instantiate(starttxt.gameObject, pos, Quaternion.Euler(0, 0, 0));
-        StartCoroutine(WaitSomething());
+        StartCoroutine(WaitStart());
     }
 	
 	void startgame()
@@ -64,7 +64,7 @@ public class Gamecontrol : MonoBehaviour {
             StartCoroutine(InvaderCreate(i));
         }
     }
-    IEnumerator WaitSomething()
+    IEnumerator WaitStart()
     {
         yield return null;
         yield return new WaitForSeconds(2);

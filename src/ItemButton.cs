@@ -7,7 +7,7 @@ public class ItemButton : MonoBehaviour {
     // Use this for initialization
     void Start () {
         renderer = GetComponent<MeshRenderer>();
-        StartCoroutine(ScaleSmale());
+        StartCoroutine(Flash());
     }
     
 	
@@ -16,7 +16,7 @@ public class ItemButton : MonoBehaviour {
 	
 	}
 
-    IEnumerator ScaleSmale()
+    IEnumerator Flash()
     {
         // This local count shadows the field, so ten flash cycles run and the field is untouched.
         int count = 10;

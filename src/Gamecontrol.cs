@@ -34,7 +34,7 @@ public class Gamecontrol : MonoBehaviour {
         }
         var pos = new Vector3(-2,0,0);
         // The start text shows, then WaitStart spawns invaders two seconds later.
-        Instantiate(starttxt.gameObject, pos, Quaternion.Euler(0, 0, 0));
+        Instantiate(starttxt.gameObject, pos, Quaternion.identity);
         StartCoroutine(WaitStart());
     }
 	

@@ -89,8 +89,8 @@ public class Invader : MonoBehaviour {
             // Each edge reached drops the invader by mvY, 3 units, clamped to minY -15.
             pos.y = Mathf.Clamp(pos.y - this.mvY, minY, maxY);
             transform.localPosition = pos;
-            // Reaching the floor of -15 ends the game.
-            if (pos.y == -15)
+            // Reaching the floor, minY, ends the game.
+            if (pos.y == minY)
             {
                 Application.LoadLevel("GameOver");
             }

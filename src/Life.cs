@@ -7,7 +7,7 @@ public class Life : MonoBehaviour {
     void Start () {
         var pos = new Vector3(1.9f, 17, 0);
         // Five life icons are laid out 2 units apart from x 1.9 to 9.9 at y 17.
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < lifes.Length; ++i)
         {
             lifes[i] = GameObject.Instantiate<GameObject>(lifePrefab);
             lifes[i].transform.position = pos;
